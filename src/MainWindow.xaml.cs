@@ -101,10 +101,6 @@ namespace Post11443
 
                             }
                             wpfMap1.EditOverlay.EditShapesLayer.InternalFeatures.Clear();
-                            // Both overlays are refreshed together because features left one layer
-                            // and entered the other; refreshing only one would leave stale shapes
-                            // drawn.
-                            wpfMap1.Refresh(new Overlay[] { wpfMap1.EditOverlay, wpfMap1.TrackOverlay });
                             if (wpfMap1.TrackOverlay.TrackShapeLayer.InternalFeatures.Count > 0)
                             {
                                 // The live point is dropped after its vertices and shapes are
@@ -112,6 +108,10 @@ namespace Post11443
                                 // next Edit click.
                                 wpfMap1.TrackOverlay.TrackShapeLayer.InternalFeatures.Remove("movePoint");
                             }
+                            // Both overlays are refreshed together because features left one layer
+                            // and entered the other; refreshing only one would leave stale shapes
+                            // drawn.
+                            wpfMap1.Refresh(new Overlay[] { wpfMap1.EditOverlay, wpfMap1.TrackOverlay });
                             wpfMap1.TrackOverlay.TrackMode = TrackMode.None;
                             break;
                         }
@@ -119,6 +119,8 @@ namespace Post11443
                         {
                             drawMovePoint = false;
                             wpfMap1.TrackOverlay.TrackMode = TrackMode.None;
+                            // The live point is dropped so it does not become an editable shape.
+                            wpfMap1.TrackOverlay.TrackShapeLayer.InternalFeatures.Remove("movePoint");
                             foreach (Feature f in wpfMap1.TrackOverlay.TrackShapeLayer.InternalFeatures)
                             {
                                 Feature trackFeature = f;
