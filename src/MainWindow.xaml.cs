@@ -96,8 +96,7 @@ namespace Post11443
                             drawMovePoint = false;
                             foreach (Feature f in wpfMap1.EditOverlay.EditShapesLayer.InternalFeatures)
                             {
-                                Feature trackFeature = f;
-                                wpfMap1.TrackOverlay.TrackShapeLayer.InternalFeatures.Add(trackFeature);
+                                wpfMap1.TrackOverlay.TrackShapeLayer.InternalFeatures.Add(f);
 
                             }
                             wpfMap1.EditOverlay.EditShapesLayer.InternalFeatures.Clear();
@@ -123,8 +122,7 @@ namespace Post11443
                             wpfMap1.TrackOverlay.TrackShapeLayer.InternalFeatures.Remove("movePoint");
                             foreach (Feature f in wpfMap1.TrackOverlay.TrackShapeLayer.InternalFeatures)
                             {
-                                Feature trackFeature = f;
-                                wpfMap1.EditOverlay.EditShapesLayer.InternalFeatures.Add(trackFeature);
+                                wpfMap1.EditOverlay.EditShapesLayer.InternalFeatures.Add(f);
                             }
                             // The track layer is emptied after copying so each feature lives in
                             // one layer only; without this, shapes would draw twice and be copied
